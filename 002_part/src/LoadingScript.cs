@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class LoadingScript : MonoBehaviour
+{
+    public virtual IEnumerator Start()
+    {
+        GameObject.Find("__GameMusic").SendMessage("StopBgMusic");
+        bool ret0;
+        // Scene 2 means go to the main menu; any other value loads gameplay. The flag is reset to
+        // 0 once loading is done.
+        if (SettingsGame.GetWhichScene() == 2)
+        {
+            ret0 = true;
+        }
+        else
+        {
+            ret0 = false;
+        }
+        if (ret0)
+        {
+            AsyncOperation asyncM = Application.LoadLevelAsync("MainMenuScene");
+            yield return asyncM;
+        }
+        else
+        {
+            AsyncOperation asyncG = Application.LoadLevelAsync("GameplayScene");
+            yield return asyncG;
+        }
+        Debug.Log((object)"Loading complete");
+        GameObject.Find("__GameSettings").SendMessage("SetWhichScene", (object)0);
+    }
+
+}
