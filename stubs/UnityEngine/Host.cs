@@ -115,7 +115,8 @@ namespace UnityEngine
 			object result;
 			try
 			{
-				result = method.Invoke(script, parameters.Length == 0 ? null : new[] { Convert.ChangeType(value, parameters[0].ParameterType) });
+				Type wanted = parameters.Length == 0 ? null : parameters[0].ParameterType;
+				result = method.Invoke(script, wanted == null ? null : new[] { value == null || wanted.IsInstanceOfType(value) ? value : Convert.ChangeType(value, wanted) });
 			}
 			catch (TargetInvocationException e)
 			{

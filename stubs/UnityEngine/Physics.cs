@@ -73,28 +73,28 @@ namespace UnityEngine
 				body.velocity = body.velocity * Math.Max(0f, 1f - body.drag * dt);
 				body.position = body.position + body.velocity * dt;
 			}
-			var boxes = Host.Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).ToList();
+			var boxes = Host.Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>())
+				.Select(b => new { box = b, min = b.Min, max = b.Max, body = b.attachedRigidbody }).ToList();
 			var now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
-					BoxCollider a = boxes[i], b = boxes[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((ra == null && rb == null) || ra == rb || !Overlap(a, b)) continue;
-					var pair = Tuple.Create((Collider)a, (Collider)b);
+					var a = boxes[i]; var b = boxes[j];
+					if ((a.body == null && b.body == null) || a.body == b.body || !Overlap(a.min, a.max, b.min, b.max)) continue;
+					var pair = Tuple.Create((Collider)a.box, (Collider)b.box);
 					now.Add(pair);
 					bool enter = !touching.Contains(pair);
-					if (a.isTrigger || b.isTrigger)
+					if (a.box.isTrigger || b.box.isTrigger)
 					{
 						string message = enter ? "OnTriggerEnter" : "OnTriggerStay";
-						Send(message, b, a.gameObject, ra);
-						Send(message, a, b.gameObject, rb);
+						Send(message, b.box, a.box.gameObject, a.body);
+						Send(message, a.box, b.box.gameObject, b.body);
 					}
 					else
 					{
 						string message = enter ? "OnCollisionEnter" : "OnCollisionStay";
-						if (ra) Send(message, Hit(a, b), ra.gameObject, null);
-						if (rb) Send(message, Hit(b, a), rb.gameObject, null);
+						if (a.body) Send(message, Hit(a.box, b.box), a.body.gameObject, null);
+						if (b.body) Send(message, Hit(b.box, a.box), b.body.gameObject, null);
 					}
 				}
 			touching = now;
@@ -114,9 +114,8 @@ namespace UnityEngine
 					if (go.activeInHierarchy) Host.Call(script, message, argument);
 		}
 
-		static bool Overlap(BoxCollider a, BoxCollider b)
+		static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
 		{
-			Vector3 amin = a.Min, amax = a.Max, bmin = b.Min, bmax = b.Max;
 			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
 		}
 
