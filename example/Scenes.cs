@@ -130,7 +130,7 @@ public static class Scenes
 		new GameObject("GameStart").AddComponent<GameStart_Script>();
 	}
 
-	// Two chains of four trigger waypoints 6 apart, facing +Z, each looping back to its first.
+	// Two chains of four trigger waypoints 6 apart, each looping back to its first.
 	static void Lanes<A, B>(float x) where A : WayPoint where B : WayPoint
 	{
 		Chain<A>(x);

@@ -76,9 +76,11 @@ namespace UnityEngine
 			ForEachScript(s => s.started, s => Call(s, "Update", null));
 			RunCoroutines();
 			ForEachScript(s => s.started, s => Call(s, "LateUpdate", null));
+			// A click is an input event of its own: one GUI pass takes it, then the repaint pass draws the result.
+			if (GUI.click != null) ForEachScript(s => s.started, s => Call(s, "OnGUI", null));
+			GUI.click = null;
 			GUI.drawn.Clear();
 			ForEachScript(s => s.started, s => Call(s, "OnGUI", null));
-			GUI.click = null;
 			Input.keysUp.Clear();
 			Input.touches = new Touch[0];
 			if (pendingScene != null)

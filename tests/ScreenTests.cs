@@ -1,0 +1,75 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Play;
+
+public class ScreenTests
+{
+	[Fact]
+	public void LoadingStopsTheMusicAnimatesAndLoadsTheNextScene()
+	{
+		string first;
+		GameObject sprite = null;
+		var session = Open("SelectLevelScene", out first);
+		Host.SceneBuilder = name => { Scenes.Build(name); if (name == "LoadingScene") sprite = GameObject.Find("LoadingSprite"); };
+		session.Run("wait 2.32");
+		string output = session.Run("click 1");
+		Assert.Contains("Audio: pause backgroundMusic", output);
+		Assert.Contains("[GameplayScene]", output);
+		var material = sprite.GetComponent<Renderer>().material;
+		Assert.Equal(0.75f, material.mainTextureOffset.x, 3);
+		Assert.Equal(0.5f, material.mainTextureOffset.y, 3);
+		Assert.Equal(0.25f, material.mainTextureScale.y, 3);
+
+		Open("LoadingScene", out first, () => PlayerPrefs.SetInt("WhichScene", 2));
+		Assert.Contains("[MainMenuScene]", first);
+	}
+
+	[Fact]
+	public void SettingsScreenSoundToggleAndBack()
+	{
+		string first;
+		var session = Open("SettingsScene", out first);
+		Assert.Contains("toggle btnSound \"\" on", first);
+		string off = session.Run("click btnSound");
+		Assert.Contains("Audio: pause backgroundMusic", off);
+		Assert.False(SettingsGame.GetIsSound());
+		Assert.Contains("[MainMenuScene]", session.Run("click btnBack"));
+	}
+
+	[Fact]
+	public void MoreGamesListsRowsOpensTheLinkAndGoesBack()
+	{
+		string first;
+		var session = Open("MoreGamesScene", out first);
+		Assert.Contains("label label \"Truck Delivery\"", first);
+		Assert.Contains("label label \"Race through the night\"", first);
+		Assert.Equal(3, Host.Drawn.Count(d => d.text == "Download"));
+		Assert.Contains("Open URL: https://example.com/games/truck-delivery", session.Run("click Download"));
+		Assert.Contains("[MainMenuScene]", session.Run("click backButtonStyle"));
+	}
+
+	static float HeadingY() { return Host.Drawn.First(d => d.text == "Truck Delivery").rect.y; }
+
+	[Fact]
+	public void MoreGamesTouchScrollsFlingsAndSelectsRows()
+	{
+		string first;
+		var session = Open("MoreGamesScene", out first);
+		float top = HeadingY();
+		session.Run("touch Began 100 380");
+		session.Run("touch Moved 100 360 0 -20");
+		Assert.Equal(top + 20, HeadingY(), 1);
+		session.Run("touch Ended 100 350 0 -10");
+		session.Run("wait 1");
+		Assert.Equal(top + 20 + 174, HeadingY(), 1);
+		session.Run("wait 1");
+		Assert.Equal(top + 194, HeadingY(), 1);
+
+		session = Open("MoreGamesScene", out first);
+		session.Run("touch Began 100 380");
+		Assert.Contains("Player selected row 0", session.Run("touch Ended 100 380"));
+		session.Run("touch Began 100 25");
+		Assert.Contains("Player selected row 3", session.Run("touch Ended 100 25"));
+	}
+}
