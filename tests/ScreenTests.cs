@@ -72,4 +72,55 @@ public class ScreenTests
 		session.Run("touch Began 100 25");
 		Assert.Contains("Player selected row 3", session.Run("touch Ended 100 25"));
 	}
+
+	static System.Action Result(int state, int level, int unlocked)
+	{
+		return () =>
+		{
+			PlayerPrefs.SetInt("GameOverState", state);
+			PlayerPrefs.SetInt("GameLevel", level);
+			PlayerPrefs.SetInt("GameLevelsUnlocked", unlocked);
+			PlayerPrefs.SetInt("ThisLevelPerformance", 69);
+			PlayerPrefs.SetInt("ThisLevelTimeRemaining", 125);
+		};
+	}
+
+	[Fact]
+	public void GameOverUnlocksTheNextLevelShowsTheResultAndGoesNext()
+	{
+		string first;
+		var session = Open("GameOverScene", out first, Result(3, 1, 1));
+		Assert.Contains("label gameOverText \"Completed\"", first);
+		Assert.Contains("label gameOverText \"02:05:00\"", first);
+		Assert.Contains("label gameOverText \"69 / 100\"", first);
+		Assert.Equal(2, SettingsGame.GetGameLevelsUnlocked());
+		Assert.Equal("00", SettingsGame.GetGameStarsValues());
+		Assert.Contains("[GameplayScene]", session.Run("click btnNext"));
+		Assert.Equal(2, SettingsGame.GetGameLevel());
+	}
+
+	[Fact]
+	public void GameOverUnlockRuleLevelBoundAndLoss()
+	{
+		string first;
+		Open("GameOverScene", out first, Result(3, 30, 30));
+		Assert.Equal(30, SettingsGame.GetGameLevelsUnlocked());
+		Open("GameOverScene", out first, Result(3, 2, 5));
+		Assert.Equal(5, SettingsGame.GetGameLevelsUnlocked());
+		Assert.Equal("0", SettingsGame.GetGameStarsValues());
+
+		var session = Open("GameOverScene", out first, Result(2, 6, 6));
+		Assert.Contains("label gameOverText \"Time Over\"", first);
+		Assert.Contains("label gameOverText \"00:00:00\"", first);
+		Assert.Contains("label gameOverText \"0 / 100\"", first);
+		Assert.DoesNotContain("btnNext", first);
+		Assert.Equal(6, SettingsGame.GetGameLevelsUnlocked());
+		Assert.Contains("[MainMenuScene]", session.Run("click btnMenu"));
+		Assert.Equal(5, SettingsGame.GetGameLevel());
+
+		session = Open("GameOverScene", out first, Result(2, 6, 6));
+		Assert.Contains("[GameplayScene]", session.Run("click btnReplay"));
+		Assert.Equal(6, SettingsGame.GetGameLevel());
+		Assert.Equal(0, SettingsGame.GetGameOverState());
+	}
 }
