@@ -88,7 +88,7 @@ public class CarTests
 		Assert.Equal(30f, follow.position.x, 2);
 		Assert.Equal(15.5f, follow.position.y, 1);
 		Assert.Equal(40f, follow.position.z, 2);
-		Assert.Equal(26.57f, follow.eulerAngles.x, 0);
+		Assert.Equal(Mathf.Atan2(follow.position.y - 10.5f, 10) * Mathf.Rad2Deg, follow.eulerAngles.x, 1);
 		Assert.Equal(Mathf.Atan2(49.5f, 50) * Mathf.Rad2Deg, Obj("Minimap Camera").transform.eulerAngles.x, 1);
 	}
 }
