@@ -9,8 +9,8 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum RuntimePlatform { WindowsPlayer, Android }
-	public enum KeyCode { None, Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }

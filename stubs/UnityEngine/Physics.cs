@@ -51,13 +51,11 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public static class Physics
@@ -127,7 +125,7 @@ namespace UnityEngine
 			foreach (var box in Host.Live.Where(g => g.activeInHierarchy && (layerMask & (1 << g.layer)) != 0).SelectMany(g => g.components.OfType<BoxCollider>()))
 			{
 				float t = Entry(origin, d, box.Min, box.Max);
-				if (t > 0 && t <= maxDistance && t < best) { best = t; hitInfo = new RaycastHit { collider = box, distance = t }; }
+				if (t > 0 && t <= maxDistance && t < best) { best = t; hitInfo = new RaycastHit { collider = box }; }
 			}
 			return hitInfo.collider != null;
 		}
