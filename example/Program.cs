@@ -116,17 +116,17 @@ public class Session
 	{
 		var text = new StringBuilder("[" + Host.SceneName + "]\n");
 		foreach (var d in Host.Drawn) text.Append("  " + d + "\n");
-		foreach (var t in Host.Objects.Where(g => g.activeInHierarchy).SelectMany(g => new[] { g.GetComponent<GUIText>() }).Where(t => t))
+		foreach (var t in Host.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<GUIText>()).Where(t => t))
 			text.Append("  text \"" + t.text + "\"\n");
 		return text.ToString();
 	}
 
 	public static void Main(string[] args)
 	{
-		string scene = args.FirstOrDefault(a => !a.StartsWith("--") && !a.Contains('x')) ?? "MainMenuScene";
-		string size = args.FirstOrDefault(a => a.Contains('x') && a.Split('x').All(p => p.Length > 0 && p.All(char.IsDigit)));
+		var size = args.Select(a => a.Split('x')).FirstOrDefault(p => p.Length == 2 && p.All(n => n.Length > 0 && n.All(char.IsDigit)));
+		string scene = args.FirstOrDefault(a => !a.StartsWith("--") && (size == null || a != string.Join("x", size))) ?? "MainMenuScene";
 		var session = size == null ? new Session(scene, "PlayerPrefs.txt", args.Contains("--android"))
-			: new Session(scene, "PlayerPrefs.txt", args.Contains("--android"), int.Parse(size.Split('x')[0]), int.Parse(size.Split('x')[1]));
+			: new Session(scene, "PlayerPrefs.txt", args.Contains("--android"), int.Parse(size[0]), int.Parse(size[1]));
 		Console.Write(session.Run(""));
 		string line;
 		while (!session.Ended && (line = Console.ReadLine()) != null)

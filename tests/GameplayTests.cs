@@ -53,7 +53,7 @@ public class GameplayTests
 		var session = Race();
 		string paused = session.Run("click btnPause");
 		Assert.Contains("Audio: pause carMusic", paused);
-		Assert.Contains("texture  \"bgPause\"", paused);
+		Assert.Contains("texture \"bgPause\"", paused);
 		Assert.Contains("button btnResume", paused);
 		Assert.Contains("button btnReplay", paused);
 		Assert.Contains("button btnMenu", paused);

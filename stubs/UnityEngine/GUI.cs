@@ -39,7 +39,7 @@ namespace UnityEngine
 		public bool? on;
 		public override string ToString()
 		{
-			return kind + " " + style + " \"" + text + "\"" + (on.HasValue ? (on.Value ? " on" : " off") : "");
+			return kind + (style == "" ? "" : " " + style) + " \"" + text + "\"" + (on.HasValue ? (on.Value ? " on" : " off") : "");
 		}
 	}
 

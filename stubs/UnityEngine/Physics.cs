@@ -109,7 +109,7 @@ namespace UnityEngine
 			if (body && body.gameObject != target) targets.Add(body.gameObject);
 			foreach (var go in targets)
 				foreach (var script in go.components.OfType<MonoBehaviour>().ToList())
-					if (go.activeInHierarchy) Host.Call(script, message, argument);
+					if (go.activeInHierarchy && !script.destroyed) Host.Call(script, message, argument);
 		}
 
 		static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
