@@ -45,6 +45,10 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Application.quit = false;
 			pendingScene = null;
+			pendingLoad = null;
+			GUI.click = null;
+			Input.keysUp.Clear();
+			Input.touches = new Touch[0];
 		}
 
 		public static void LoadScene(string name)
