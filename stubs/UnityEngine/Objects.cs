@@ -88,7 +88,7 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (var c in components.OfType<MonoBehaviour>().ToList())
-				received |= Host.Call(c, methodName, value);
+				if (!c.destroyed && activeInHierarchy) received |= Host.Call(c, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}

@@ -107,9 +107,7 @@ namespace UnityEngine
 		{
 			var targets = new List<GameObject> { target };
 			if (body && body.gameObject != target) targets.Add(body.gameObject);
-			foreach (var go in targets)
-				foreach (var script in go.components.OfType<MonoBehaviour>().ToList())
-					if (go.activeInHierarchy && !script.destroyed) Host.Call(script, message, argument);
+			foreach (var go in targets) go.SendMessage(message, argument, SendMessageOptions.DontRequireReceiver);
 		}
 
 		static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
