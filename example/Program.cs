@@ -37,45 +37,66 @@ public class Session
 	void Execute(string[] words)
 	{
 		string command = words.Length > 0 ? words[0] : "";
-		Func<int, float> number = i => float.Parse(words[i], CultureInfo.InvariantCulture);
+		string name = string.Join(" ", words.Skip(1));
+		float[] numbers;
 		switch (command)
 		{
 			case "": Frame(); break;
 			case "click":
-				string name = string.Join(" ", words.Skip(1));
+				if (name == "") { Usage("click NAME"); return; }
 				var control = Host.Drawn.FirstOrDefault(d => (d.kind == "button" || d.kind == "toggle") && (d.style == name || d.text == name));
 				if (control == null) { Console.WriteLine("nothing named " + name + " on screen"); return; }
 				Host.Click(control.rect.x + control.rect.width / 2, control.rect.y + control.rect.height / 2);
 				Frame();
 				break;
 			case "key":
-				Host.KeyUp((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+				KeyCode key;
+				if (words.Length != 2 || !Enum.TryParse(words[1], out key)) { Usage("key KEY"); return; }
+				Host.KeyUp(key);
 				Frame();
 				break;
 			case "touch":
+				TouchPhase phase;
+				float[] delta = { 0, 0 };
+				if (words.Length < 2 || !Enum.TryParse(words[1], true, out phase) || (numbers = Numbers(words, 2, 2)) == null
+					|| (words.Length > 4 && (delta = Numbers(words, 4, 2)) == null)) { Usage("touch PHASE X Y [DX DY]"); return; }
 				Input.touches = new[] { new Touch {
-					phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), words[1], true),
-					position = new Vector2(number(2), number(3)),
-					deltaPosition = words.Length > 5 ? new Vector2(number(4), number(5)) : Vector2.zero,
+					phase = phase,
+					position = new Vector2(numbers[0], numbers[1]),
+					deltaPosition = new Vector2(delta[0], delta[1]),
 					deltaTime = Time.fixedDeltaTime } };
 				Frame();
 				break;
 			case "wait":
-				for (int i = 0; i < Math.Round(number(1) / Time.fixedDeltaTime) && !Host.QuitRequested; i++) Frame();
+				if ((numbers = Numbers(words, 1, 1)) == null) { Usage("wait SECONDS"); return; }
+				for (int i = 0; i < Math.Round(numbers[0] / Time.fixedDeltaTime) && !Host.QuitRequested; i++) Frame();
 				break;
 			case "move":
-				var target = Named(words[1]);
-				if (target) target.transform.position = new Vector3(number(2), number(3), number(4));
+				if (words.Length < 5 || (numbers = Numbers(words, words.Length - 3, 3)) == null) { Usage("move OBJECT X Y Z"); return; }
+				var target = Named(string.Join(" ", words.Skip(1).Take(words.Length - 4)));
+				if (target) target.transform.position = new Vector3(numbers[0], numbers[1], numbers[2]);
 				Frame();
 				break;
 			case "show":
-				var shown = Named(words[1]);
+				if (name == "") { Usage("show OBJECT"); return; }
+				var shown = Named(name);
 				if (shown) Console.WriteLine(Describe(shown));
 				break;
 			case "quit": Quit(); break;
 			default: Console.WriteLine("unknown command: " + command); break;
 		}
 	}
+
+	// The count numbers from the word at first on, or null when one is missing or can't be read.
+	static float[] Numbers(string[] words, int first, int count)
+	{
+		var numbers = new float[count];
+		for (int i = 0; i < count; i++)
+			if (first + i >= words.Length || !float.TryParse(words[first + i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i])) return null;
+		return numbers;
+	}
+
+	static void Usage(string form) { Console.WriteLine("can't read that command; it goes: " + form); }
 
 	// One frame; when it switched scenes, frames until the new scene has drawn.
 	static void Frame()

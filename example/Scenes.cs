@@ -145,13 +145,13 @@ public static class Scenes
 		for (int i = 0; i < wayPoints.Length; i++) wayPoints[i].next = wayPoints[(i + 1) % wayPoints.Length];
 	}
 
-	// A car with a rigidbody, four wheel boxes touching the ground and a Body box on layer 8.
+	// A car with a rigidbody, four wheel boxes named after it touching the ground and a Body box on layer 8.
 	static System.Tuple<GameObject, MonoBehaviour> AICar<T>(int number, float x) where T : MonoBehaviour
 	{
 		var root = Make("AICar" + number, x, 0.5f, 0);
 		root.AddComponent<Rigidbody>().mass = 10;
-		var wheels = new[] { Make("FL_Wheel", x - 1, 0.2f, 1.2f, root.transform), Make("FR_Wheel", x + 1, 0.2f, 1.2f, root.transform),
-			Make("BL_Wheel", x - 1, 0.2f, -1.2f, root.transform), Make("BR_Wheel", x + 1, 0.2f, -1.2f, root.transform) };
+		var wheels = new[] { Make(root.name + " FL_Wheel", x - 1, 0.2f, 1.2f, root.transform), Make(root.name + " FR_Wheel", x + 1, 0.2f, 1.2f, root.transform),
+			Make(root.name + " BL_Wheel", x - 1, 0.2f, -1.2f, root.transform), Make(root.name + " BR_Wheel", x + 1, 0.2f, -1.2f, root.transform) };
 		foreach (var wheel in wheels) Box(wheel, 0.5f, 0.5f, 0.5f, false);
 		var body = Make("Body", x, 0.8f, 0, root.transform);
 		body.layer = 8;

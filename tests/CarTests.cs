@@ -32,7 +32,7 @@ public class CarTests
 		var session = Race();
 		session.Run("move AICar2 -130 0.5 0");
 		session.Run("wait 2");
-		Assert.Equal(25f, Steer("AICar2"), 1);
+		Assert.Matches("AICar2 FL_Wheel: position .* rotation \\(0.00, 25.00, 0.00\\)", session.Run("show AICar2 FL_Wheel"));
 		Assert.InRange(Obj("AICar2").rigidbody.velocity.z, 9f, 11f);
 		Assert.True(Obj("AICar3").rigidbody.velocity.z > 20);
 	}

@@ -75,18 +75,18 @@ public class GameplayTests
 	{
 		var session = Race(4);
 		session.Run("click btnPause");
-		string replay = session.Run("click btnReplay");
+		string replay = Loaded(session, "click btnReplay");
 		Assert.Contains("[GameplayScene]", replay);
 		Assert.Equal(5, SettingsGame.GetGameLevel());
 		session.Run("wait 3.1");
 		session.Run("click btnPause");
-		Assert.Contains("[MainMenuScene]", session.Run("click btnMenu"));
+		Assert.Contains("[MainMenuScene]", Loaded(session, "click btnMenu"));
 		Assert.Equal(4, SettingsGame.GetGameLevel());
 		Assert.False(PlayerCar_Script.disableControls);
 
 		string first;
 		session = Open("GameplayScene", out first, () => PlayerPrefs.SetInt("GameLevel", 4), true);
-		Assert.Contains("[MainMenuScene]", session.Run("key Escape"));
+		Assert.Contains("[MainMenuScene]", Loaded(session, "key Escape"));
 		Assert.Equal(4, SettingsGame.GetGameLevel());
 	}
 

@@ -148,7 +148,7 @@ public class MenuTests
 		string page2 = session.Run("click btnRightArrow");
 		Assert.Contains("button btnLevelUnlock \"16\"", page2);
 		Assert.Contains("button btnLevelLock \"30\"", page2);
-		string output = session.Run("click 16");
+		string output = Loaded(session, "click 16");
 		Assert.Contains("[GameplayScene]", output);
 		Assert.Contains("Time for this level: 120", output);
 		Assert.Equal(16, SettingsGame.GetGameLevel());
@@ -172,7 +172,7 @@ public class MenuTests
 		Assert.Contains("[MainMenuScene]", session.Run("click btnBack"));
 
 		session = Open("SelectLevelScene", out first, null, true);
-		string back = session.Run("key Escape");
+		string back = Loaded(session, "key Escape");
 		Assert.Contains("Audio: pause backgroundMusic", back);
 		Assert.Contains("[MainMenuScene]", back);
 	}

@@ -27,6 +27,9 @@ static class Play
 		return session;
 	}
 
+	// A command that leads to the loading scene, then the second of play that loading takes.
+	public static string Loaded(Session session, string command) { return session.Run(command) + session.Run("wait 1"); }
+
 	public static GameObject Obj(string name) { return Host.Objects.First(g => g.name == name); }
 
 	public static void Send(string target, string message, object value = null) { GameObject.Find(target).SendMessage(message, value); }

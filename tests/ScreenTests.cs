@@ -9,20 +9,19 @@ public class ScreenTests
 	public void LoadingStopsTheMusicAnimatesAndLoadsTheNextScene()
 	{
 		string first;
-		GameObject sprite = null;
 		var session = Open("SelectLevelScene", out first);
-		Host.SceneBuilder = name => { Scenes.Build(name); if (name == "LoadingScene") sprite = GameObject.Find("LoadingSprite"); };
 		session.Run("wait 2.32");
 		string output = session.Run("click 1");
 		Assert.Contains("Audio: pause backgroundMusic", output);
-		Assert.Contains("[GameplayScene]", output);
-		var material = sprite.GetComponent<Renderer>().material;
-		Assert.Equal(0.75f, material.mainTextureOffset.x, 3);
-		Assert.Equal(0.5f, material.mainTextureOffset.y, 3);
-		Assert.Equal(0.25f, material.mainTextureScale.y, 3);
+		Assert.Contains("[LoadingScene]", output);
+		Assert.Contains("offset (0.75, 0.50) scale (0.25, 0.25)", session.Run("show LoadingSprite"));
+		session.Run("wait 0.5");
+		Assert.Contains("offset (0.00, 0.00)", session.Run("show LoadingSprite"));
+		Assert.Contains("[LoadingScene]", session.Run("wait 0.46"));
+		Assert.Contains("[GameplayScene]", session.Run(""));
 
-		Open("LoadingScene", out first, () => PlayerPrefs.SetInt("WhichScene", 2));
-		Assert.Contains("[MainMenuScene]", first);
+		session = Open("LoadingScene", out first, () => PlayerPrefs.SetInt("WhichScene", 2));
+		Assert.Contains("[MainMenuScene]", session.Run("wait 1"));
 	}
 
 	[Fact]
@@ -58,7 +57,7 @@ public class ScreenTests
 		var session = Open("MoreGamesScene", out first);
 		float top = HeadingY();
 		session.Run("touch Began 100 380");
-		session.Run("touch Moved 100 360 0 -20");
+		Assert.Contains("label label \"Truck Delivery\" at 112 120", session.Run("touch Moved 100 360 0 -20"));
 		Assert.Equal(top + 20, HeadingY(), 1);
 		session.Run("touch Ended 100 350 0 -10");
 		session.Run("wait 1");
@@ -95,7 +94,7 @@ public class ScreenTests
 		Assert.Contains("label gameOverText \"69 / 100\"", first);
 		Assert.Equal(2, SettingsGame.GetGameLevelsUnlocked());
 		Assert.Equal("00", SettingsGame.GetGameStarsValues());
-		Assert.Contains("[GameplayScene]", session.Run("click btnNext"));
+		Assert.Contains("[GameplayScene]", Loaded(session, "click btnNext"));
 		Assert.Equal(2, SettingsGame.GetGameLevel());
 	}
 
@@ -115,11 +114,11 @@ public class ScreenTests
 		Assert.Contains("label gameOverText \"0 / 100\"", first);
 		Assert.DoesNotContain("btnNext", first);
 		Assert.Equal(6, SettingsGame.GetGameLevelsUnlocked());
-		Assert.Contains("[MainMenuScene]", session.Run("click btnMenu"));
+		Assert.Contains("[MainMenuScene]", Loaded(session, "click btnMenu"));
 		Assert.Equal(5, SettingsGame.GetGameLevel());
 
 		session = Open("GameOverScene", out first, Result(2, 6, 6));
-		Assert.Contains("[GameplayScene]", session.Run("click btnReplay"));
+		Assert.Contains("[GameplayScene]", Loaded(session, "click btnReplay"));
 		Assert.Equal(6, SettingsGame.GetGameLevel());
 		Assert.Equal(0, SettingsGame.GetGameOverState());
 	}

@@ -20,7 +20,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
 		internal static bool quit;
 		public static void LoadLevel(string name) { Host.pendingScene = name; }
-		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return Host.pendingLoad = new AsyncOperation(); }
+		public static AsyncOperation LoadLevelAsync(string name) { return Host.pendingLoad = new AsyncOperation { scene = name }; }
 		public static void Quit() { quit = true; }
 		public static void OpenURL(string url) { Console.WriteLine("Open URL: " + url); }
 	}
@@ -108,6 +108,9 @@ namespace UnityEngine
 	public class AsyncOperation
 	{
 		public bool isDone { get; internal set; }
+		// The scene it loads, and the play left until that scene replaces the running one.
+		internal string scene;
+		internal float remaining = 1f;
 	}
 
 	public class WaitForSeconds

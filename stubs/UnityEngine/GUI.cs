@@ -39,7 +39,8 @@ namespace UnityEngine
 		public bool? on;
 		public override string ToString()
 		{
-			return kind + (style == "" ? "" : " " + style) + " \"" + text + "\"" + (on.HasValue ? (on.Value ? " on" : " off") : "");
+			return kind + (style == "" ? "" : " " + style) + " \"" + text + "\"" + (on.HasValue ? (on.Value ? " on" : " off") : "")
+				+ string.Format(" at {0:F0} {1:F0}", rect.x, rect.y);
 		}
 	}
 

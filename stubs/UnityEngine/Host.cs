@@ -87,13 +87,17 @@ namespace UnityEngine
 			ForEachScript(s => s.started, s => Call(s, "OnGUI", null));
 			Input.keysUp.Clear();
 			Input.touches = new Touch[0];
+			if (pendingLoad != null && (pendingLoad.remaining -= Time.fixedDeltaTime) < 1e-4f)
+			{
+				pendingScene = pendingLoad.scene;
+				pendingLoad.isDone = true;
+				pendingLoad = null;
+			}
 			if (pendingScene != null)
 			{
 				string name = pendingScene;
 				pendingScene = null;
 				LoadScene(name);
-				if (pendingLoad != null) pendingLoad.isDone = true;
-				pendingLoad = null;
 			}
 		}
 
