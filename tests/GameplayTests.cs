@@ -86,8 +86,12 @@ public class GameplayTests
 
 		string first;
 		session = Open("GameplayScene", out first, () => PlayerPrefs.SetInt("GameLevel", 4), true);
+		session.Run("wait 3.1");
+		session.Run("click btnPause");
 		Assert.Contains("[MainMenuScene]", Loaded(session, "key Escape"));
 		Assert.Equal(4, SettingsGame.GetGameLevel());
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(PlayerCar_Script.disableControls);
 	}
 
 	[Fact]
@@ -97,7 +101,18 @@ public class GameplayTests
 		Assert.True(Obj("LevelSpot1").activeInHierarchy);
 		Assert.Single(Host.Objects, g => g.name.StartsWith("LevelSpot"));
 		Assert.Equal(new[] { true, false, false }, new[] { "1", "2", "3" }.Select(n => Obj(n).activeInHierarchy));
-		session.Run("move PlayerCar01 60 0.5 50");
+		// Another car staying in the checkpoint delivers nothing.
+		var other = new GameObject("Other");
+		other.AddComponent<Rigidbody>();
+		var body = new GameObject("Body");
+		body.transform.parent = other.transform;
+		body.AddComponent<BoxCollider>();
+		other.transform.position = new Vector3(60, 0.5f, 50);
+		session.Run("wait 10.2");
+		Assert.Equal(0, player.currentCheckpoint);
+		Object.Destroy(other);
+		// Both the car's box and its FL_Collider are inside; the stay still takes 10 seconds.
+		session.Run("move PlayerCar01 60 0.5 49");
 		session.Run("wait 9.5");
 		Assert.Equal(0, player.currentCheckpoint);
 		session.Run("wait 0.7");
@@ -136,8 +151,15 @@ public class GameplayTests
 		Assert.Contains("GameFinish level completed", output);
 		Assert.Contains("[GameOverScene]", output);
 		Assert.Equal(3, SettingsGame.GetGameOverState());
-		Assert.Equal((int)(50 + Timer_Script.timeLimit / 150 * 25), SettingsGame.GetThisLevelPerformance());
+		Assert.Equal((int)(75 + Timer_Script.timeLimit / 150 * 25), SettingsGame.GetThisLevelPerformance());
 		Assert.Equal((int)(150 - Timer_Script.timeLimit), SettingsGame.GetThisLevelTimeRemaining());
+
+		// Each hurdle hit takes a point off the hurdle share.
+		session = Race();
+		PlayerCar_Script.countHurdleCollision = 4;
+		try { session.Run("move PlayerCar01 60 0.5 -50"); }
+		finally { PlayerCar_Script.countHurdleCollision = 0; }
+		Assert.Equal((int)(71 + Timer_Script.timeLimit / 150 * 25), SettingsGame.GetThisLevelPerformance());
 	}
 
 	[Fact]

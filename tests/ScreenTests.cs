@@ -34,6 +34,11 @@ public class ScreenTests
 		Assert.Contains("Audio: pause backgroundMusic", off);
 		Assert.False(SettingsGame.GetIsSound());
 		Assert.Contains("[MainMenuScene]", session.Run("click btnBack"));
+
+		session = Open("SettingsScene", out first, () => PlayerPrefs.SetInt("GameSoundIs", 0));
+		Assert.Contains("toggle btnSound \"\" off", first);
+		Assert.Contains("Audio: play backgroundMusic", session.Run("click btnSound"));
+		Assert.True(SettingsGame.GetIsSound());
 	}
 
 	[Fact]
@@ -61,15 +66,15 @@ public class ScreenTests
 		Assert.Equal(top + 20, HeadingY(), 1);
 		session.Run("touch Ended 100 350 0 -10");
 		session.Run("wait 1");
-		Assert.Equal(top + 20 + 174, HeadingY(), 1);
+		Assert.Equal(top + 20 + 182.5, HeadingY(), 1);
 		session.Run("wait 1");
-		Assert.Equal(top + 194, HeadingY(), 1);
+		Assert.Equal(top + 202.5, HeadingY(), 1);
 
 		session = Open("MoreGamesScene", out first);
 		session.Run("touch Began 100 380");
 		Assert.Contains("Player selected row 0", session.Run("touch Ended 100 380"));
 		session.Run("touch Began 100 25");
-		Assert.Contains("Player selected row 3", session.Run("touch Ended 100 25"));
+		Assert.Contains("Player selected row 2", session.Run("touch Ended 100 25"));
 	}
 
 	static System.Action Result(int state, int level, int unlocked)

@@ -271,6 +271,8 @@ public class AI_Script : MonoBehaviour
 	{
 	  if(reset)
 	  {
+		// Cleared before the wait, so the coroutines started on the next slow frames do nothing.
+		reset =false;
 		// Within 10 units of the route-1 waypoint the car turns by CalculateTargetRotation2,
 		// otherwise by CalculateTargetRotation. route is read after the 3-second wait.
 		if (Vector3.Distance(transform.position, activeWayPoint.transform.position) < 10) 
@@ -300,7 +302,6 @@ public class AI_Script : MonoBehaviour
 		    rigidbody.MoveRotation(activeWayPoint2.CalculateTargetRotation(transform.position));
 		  }
 		 }
-		reset =false;
 	  }
 	}
 

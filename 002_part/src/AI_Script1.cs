@@ -268,6 +268,8 @@ public class AI_Script1 : MonoBehaviour
 	{
 	  if(reset)
 	  {
+		// Cleared before the wait, so the coroutines started on the next slow frames do nothing.
+		reset =false;
 		// Within 10 units of the route-1 waypoint, which here is a WayPoint1, the car turns by
 		// CalculateTargetRotation2, otherwise by CalculateTargetRotation.
 		if (Vector3.Distance(transform.position, activeWayPoint.transform.position) < 10) 
@@ -296,7 +298,6 @@ public class AI_Script1 : MonoBehaviour
 		    rigidbody.MoveRotation(activeWayPoint2.CalculateTargetRotation(transform.position));
 		  }
 		 }
-		reset =false;
 	  }
 	}
 

@@ -207,8 +207,8 @@ public class AI_Script2 : MonoBehaviour
 		//if the car is somehow backwards or not moving.....
 		if(GetComponent<Rigidbody>().velocity.magnitude < 4)
 		{
-			// Starts a new coroutine every frame the car is below speed 4. reset is only cleared
-			// after the wait, so each coroutine started during that wait also turns the car.
+			// Starts a new coroutine every frame the car is below speed 4. The first one clears
+			// reset before its wait, so only it turns the car.
 			StartCoroutine(ResetCar());
 		}
 	}
@@ -274,6 +274,8 @@ public class AI_Script2 : MonoBehaviour
 	// its active waypoint....
 	public virtual IEnumerator  ResetCar (){
 		if(reset){
+			// Cleared before the wait, so the coroutines started on the next slow frames do nothing.
+			reset = false;
 			// Distance is always measured to the route-1 waypoint, even while on route 2.
 			if(Vector3.Distance (transform.position, activeWayPoint.transform.position) < 10){
 				yield return new WaitForSeconds(3);
@@ -303,7 +305,6 @@ public class AI_Script2 : MonoBehaviour
 						rigidbody.MoveRotation(activeWayPoint2.CalculateTargetRotation(transform.position));
 					}
 			}
-			reset = false;
 		}
 	}
 	

@@ -201,8 +201,8 @@ public class AI_Script3 : MonoBehaviour
 		//if the car is somehow backwards or not moving.....
 		if(GetComponent<Rigidbody>().velocity.magnitude < 4)
 		{
-			// A new coroutine starts every slow frame. Each one started before reset clears also
-			// turns the car.
+			// A new coroutine starts every slow frame. Only the first one after a waypoint turns the
+			// car; it clears reset.
 			StartCoroutine(ResetCar());
 		}
 	}
@@ -267,6 +267,8 @@ public class AI_Script3 : MonoBehaviour
 	// its active waypoint....
 	public virtual IEnumerator  ResetCar (){
 		if(reset){
+			// Cleared before the wait, so the coroutines started on the next slow frames do nothing.
+			reset = false;
 			// Distance is always measured to the route-1 (WayPoint3) waypoint.
 			if(Vector3.Distance (transform.position, activeWayPoint.transform.position) < 10){
 				yield return new WaitForSeconds(3);
@@ -294,7 +296,6 @@ public class AI_Script3 : MonoBehaviour
 					rigidbody.MoveRotation(activeWayPoint2.CalculateTargetRotation(transform.position));
 				}
 			}
-			reset = false;
 		}
 	}
 	

@@ -271,6 +271,8 @@ public class AI_Script4 : MonoBehaviour {
 	/// </summary>
 	public IEnumerator ResetCar(){
 		if(reset){
+			// Cleared before the wait, so the coroutines started on the next slow frames do nothing.
+			reset=false;
 			if(Vector3.Distance(transform.position, activeWayPoint.transform.position) < 10){
 			yield return new WaitForSeconds(3);
 			print("4-Reset: " + route + " - if");
@@ -286,7 +288,6 @@ public class AI_Script4 : MonoBehaviour {
 				else
 					rigidbody.MoveRotation(activeWayPoint2.CalculateTargetRotation(transform.position));
 			}
-			reset=false;
 
 		}
 	}

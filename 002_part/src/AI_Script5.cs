@@ -261,6 +261,8 @@ public class AI_Script5 : MonoBehaviour {
 	
 	public IEnumerator ResetCar(){
 		if(reset){
+			// Cleared before the wait, so the coroutines started on the next slow frames do nothing.
+			reset=false;
 			// Waits 3 seconds, then sets the heading from the active route: within 10 units of the
 			// route-1 waypoint by CalculateTargetRotation2, farther away by
 			// CalculateTargetRotation.
@@ -279,7 +281,6 @@ public class AI_Script5 : MonoBehaviour {
 				else
 					rigidbody.MoveRotation(activeWayPoint2.CalculateTargetRotation(transform.position));
 			}
-			reset=false;		
 		}
 	}
 	/* 

@@ -69,11 +69,13 @@ public class GameFinish_Script : MonoBehaviour {
 		  // Remaining time as a share of the level limit scaled to 25, e.g. 30 of 120 seconds
 		  // gives 6.25.
 		  point1= Timer_Script.timeLimit/MaxTime*25;
+		  float point2;
+		  // Each hurdle hit takes one point off the hurdle share of 25, which stops at 0.
+		  point2= Mathf.Max(0, 25-PlayerCar_Script.countHurdleCollision);
 		 
 		  print("Performance Package-50: "+point+"  Time-25: "+ point1 +"  HurdleCount-25: "+ PlayerCar_Script.countHurdleCollision);
-		// The score is 50 plus the time points plus the hurdle collision count, converted to an
-		// integer.
-		int score=UnityScript.Lang.UnityBuiltins.parseInt(point+point1+PlayerCar_Script.countHurdleCollision);
+		// The score is 50 plus the time points plus the hurdle points, converted to an integer.
+		int score=UnityScript.Lang.UnityBuiltins.parseInt(point+point1+point2);
 
 		GameObject.Find("__GameSettings").SendMessage("SetThisLevelPerformance", score);
 	}

@@ -89,6 +89,11 @@ public class GameOver : MonoBehaviour
         if (ret0)
         {
             GameObject.Find("__GameSound").SendMessage("BtnClickSoundPlay");
+            // Like the Menu button, a loss steps the stored level back by one.
+            if (SettingsGame.GetGameOverState() != 3)
+            {
+                GameObject.Find("__GameSettings").SendMessage("SetGameLevel", (object)(SettingsGame.GetGameLevel() - 1));
+            }
             GameObject.Find("__GameSettings").SendMessage("SetWhichScene", (object)2);
             Application.LoadLevel("LoadingScene");
         }

@@ -20,11 +20,11 @@ public virtual void Start ()
 
 /// <summary>
 /// The player car must stay inside the spot for 10 seconds of frame time before delivery counts;
-/// matching uses the first child of the collider's root.
+/// matching uses the first child of the collider's root, and only that child's own collider counts.
 /// </summary>
 public virtual void OnTriggerStay (Collider collision)
 {		
-	if (collision.transform.root.GetChild(0).name == carName && !packageDeliveryStayComplete)
+	if (collision.transform.root.GetChild(0) == collision.transform && collision.transform.root.GetChild(0).name == carName && !packageDeliveryStayComplete)
 	{
 		timeTaken	-= Time.deltaTime;
 		
@@ -38,7 +38,7 @@ public virtual void OnTriggerStay (Collider collision)
 
 public virtual void OnTriggerEnter (Collider collision)
 {
-	if (collision.transform.root.GetChild(0).name == carName && !packageDeliveryStayComplete)
+	if (collision.transform.root.GetChild(0) == collision.transform && collision.transform.root.GetChild(0).name == carName && !packageDeliveryStayComplete)
 	{
 		print("GOS Reached to finished: "+ timeTaken);
 		timeTaken	-= Time.deltaTime;

@@ -10,7 +10,7 @@ public class LoadingScript : MonoBehaviour
         GameObject.Find("__GameMusic").SendMessage("StopBgMusic");
         bool ret0;
         // Scene 2 means go to the main menu; any other value loads gameplay. The flag is reset to
-        // 0 once loading is done.
+        // 0 before loading, since this object goes with the loading scene when the load is done.
         if (SettingsGame.GetWhichScene() == 2)
         {
             ret0 = true;
@@ -19,6 +19,7 @@ public class LoadingScript : MonoBehaviour
         {
             ret0 = false;
         }
+        GameObject.Find("__GameSettings").SendMessage("SetWhichScene", (object)0);
         if (ret0)
         {
             AsyncOperation asyncM = Application.LoadLevelAsync("MainMenuScene");
@@ -30,7 +31,6 @@ public class LoadingScript : MonoBehaviour
             yield return asyncG;
         }
         Debug.Log((object)"Loading complete");
-        GameObject.Find("__GameSettings").SendMessage("SetWhichScene", (object)0);
     }
 
 }

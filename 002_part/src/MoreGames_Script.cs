@@ -57,9 +57,7 @@ public virtual void  Update (){
 			float t = (Time.time - timeTouchPhaseEnded)/inertiaDuration;
 			float frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
 			scrollPosition.y += frameVelocity * Time.deltaTime;
-			// The stop test compares t against inertiaDuration rather than 1; with the default
-			// 0.75 it ends when t reaches 0.75, while the speed has only fallen to a quarter.
-			if(t >= inertiaDuration)
+			if(t >= 1)
 			{
 				scrollVelocity = 0f;
 			}
@@ -239,9 +237,8 @@ public virtual int TouchToRowIndex(Vector2 touchPos)
 	float listRectSpaceTouchY = windowSpaceTouchY - listMargin.y;
 	
 	selectedIndex = (int)(listRectSpaceTouchY / rowSize.y);
-	// The result is capped at numRows, not numRows minus one, and a touch above the list gives a
-	// negative index.
-	selectedIndex = Mathf.Min(selectedIndex, numRows);
+	// The result is capped at the last row, and a touch above the list gives a negative index.
+	selectedIndex = Mathf.Min(selectedIndex, numRows - 1);
 
 	return selectedIndex;
 }

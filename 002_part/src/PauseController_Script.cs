@@ -29,6 +29,9 @@ public class PauseController_Script : MonoBehaviour {
 	// The Android back key stores the level minus one before loading the loading scene.
 	if(Application.platform == RuntimePlatform.Android && Input.GetKeyUp(KeyCode.Escape))
 		{
+			Time.timeScale            = 1;
+			PlayerCar_Script.disableControls = false;
+			PauseController_Script.paused   = false;
 			GameObject.Find("__GameSound").SendMessage ("BtnClickSoundPlay");
 			GameObject.Find("__GameSettings").SendMessage("SetGameLevel", SettingsGame.GetGameLevel()-1, SendMessageOptions.RequireReceiver);
 	  		GameObject.Find("__GameSettings").SendMessage("SetWhichScene", 2);

@@ -9,7 +9,7 @@ public class PlayerCar_Script : MonoBehaviour {
 	// Set while the game is paused, which also hides the pause button.
 	[System.NonSerialized]
 	public static bool disableControls;
-	// Hurdles hit in this level; GameFinish_Script adds it to the performance score.
+	// Hurdles hit in this level; GameFinish_Script takes each off the hurdle share of the score.
 	[System.NonSerialized]
 	public static int countHurdleCollision;
 }

@@ -19,9 +19,6 @@ public class Settings_Script : MonoBehaviour
     public virtual void Start()
     {
         this.soundValue = SettingsGame.GetIsSound();
-        // This overwrites the saved setting, so the toggle always opens as on, whatever was
-        // stored.
-        this.soundValue = true;
     }
 
     public virtual void OnGUI()

@@ -30,7 +30,9 @@ public class checkpoints : MonoBehaviour
     public virtual void OnTriggerStay(Collider other)
     {
         bool ret0;
-        if ((UnityEngine.Object)this.transform == (UnityEngine.Object)((player)((Component)checkpoints.playerTransform).GetComponent(typeof(player))).checkPointArray[player.currentCheckpoint].transform)
+        // Only the player's own collider counts, so other cars and the player's other colliders
+        // do not run the dwell timer down.
+        if ((UnityEngine.Object)other.transform == (UnityEngine.Object)checkpoints.playerTransform && (UnityEngine.Object)this.transform == (UnityEngine.Object)((player)((Component)checkpoints.playerTransform).GetComponent(typeof(player))).checkPointArray[player.currentCheckpoint].transform)
         {
             ret0 = true;
         }
