@@ -24,7 +24,7 @@ public virtual void Start ()
 /// </summary>
 public virtual void OnTriggerStay (Collider collision)
 {		
-	if (collision.transform.root.GetChild(0) == collision.transform && collision.transform.root.GetChild(0).name == carName && !packageDeliveryStayComplete)
+	if (collision.transform.root.GetChild(0) == collision.transform && collision.transform.name == carName && !packageDeliveryStayComplete)
 	{
 		timeTaken	-= Time.deltaTime;
 		
@@ -38,7 +38,7 @@ public virtual void OnTriggerStay (Collider collision)
 
 public virtual void OnTriggerEnter (Collider collision)
 {
-	if (collision.transform.root.GetChild(0) == collision.transform && collision.transform.root.GetChild(0).name == carName && !packageDeliveryStayComplete)
+	if (collision.transform.root.GetChild(0) == collision.transform && collision.transform.name == carName && !packageDeliveryStayComplete)
 	{
 		print("GOS Reached to finished: "+ timeTaken);
 		timeTaken	-= Time.deltaTime;
