@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -29,57 +28,21 @@ public class checkpoints : MonoBehaviour
 
     public virtual void OnTriggerStay(Collider other)
     {
-        bool ret0;
         // Only the player's own collider counts, so other cars and the player's other colliders
         // do not run the dwell timer down.
-        if ((UnityEngine.Object)other.transform == (UnityEngine.Object)checkpoints.playerTransform && (UnityEngine.Object)this.transform == (UnityEngine.Object)((player)((Component)checkpoints.playerTransform).GetComponent(typeof(player))).checkPointArray[player.currentCheckpoint].transform)
-        {
-            ret0 = true;
-        }
-        else
-        {
-            ret0 = false;
-        }
-        if (ret0)
+        if (other.transform == checkpoints.playerTransform && this.transform == checkpoints.playerTransform.GetComponent<player>().checkPointArray[player.currentCheckpoint].transform)
         {
             // The player has to stay inside the trigger for 10 seconds of frame time before it
             // counts, so just driving through does not deliver.
             this.timeTakenCP -= Time.deltaTime;
-            bool ret1;
-            if (this.timeTakenCP >= 0)
+            if (this.timeTakenCP < 0)
             {
-                ret1 = false;
-            }
-            else
-            {
-                ret1 = true;
-            }
-            if (ret1)
-            {
-                print((object)"CP Reached to finished ----------- ");
-                bool ret2;
-                if (player.currentCheckpoint + 1 < (((player)((Component)checkpoints.playerTransform).GetComponent(typeof(player))).checkPointArray as Array).Length)
+                print("CP Reached to finished ----------- ");
+                if (player.currentCheckpoint + 1 < checkpoints.playerTransform.GetComponent<player>().checkPointArray.Length)
                 {
-                    ret2 = true;
-                }
-                else
-                {
-                    ret2 = false;
-                }
-                if (ret2)
-                {
-                    bool ret3;
                     // The lap count goes up only when leaving checkpoint 0, so the first delivery
                     // of each round through the array raises currentLap.
                     if (player.currentCheckpoint == 0)
-                    {
-                        ret3 = true;
-                    }
-                    else
-                    {
-                        ret3 = false;
-                    }
-                    if (ret3)
                     {
                         player.currentLap++;
                     }
@@ -98,23 +61,18 @@ public class checkpoints : MonoBehaviour
 
     public virtual void visualAid()
     {
-        GameObject.Find(((UnityEngine.Object)this.gameObject).name).SendMessage("NewFinishSpotValuesSet");
-        Transform[] temp_Transform;
-        int Counter = 0;
+        GameObject.Find(this.gameObject.name).SendMessage("NewFinishSpotValuesSet");
         // Turns every checkpoint off and then turns on only the new current one, so exactly one
         // drop-off spot is visible at a time.
-        temp_Transform = ((player)((Component)checkpoints.playerTransform).GetComponent(typeof(player))).checkPointArray;
-        int ControlVariable;
-        ControlVariable = (temp_Transform as Array).Length;
-        for (; Counter < ControlVariable; Counter++)
+        foreach (Transform checkPoint in checkpoints.playerTransform.GetComponent<player>().checkPointArray)
         {
-            ((Component)temp_Transform[Counter]).gameObject.SetActive(false);
+            checkPoint.gameObject.SetActive(false);
         }
         // Resets the dwell timer here as well, since this object may become the current checkpoint
         // again after the index wraps.
         this.timeTakenCP = 10f;
-        ((Component)((player)((Component)checkpoints.playerTransform).GetComponent(typeof(player))).checkPointArray[player.currentCheckpoint]).gameObject.SetActive(true);
-        print((object)(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TimeRemaining: ", (object)Timer_Script.timeLimit), "  ObjectName: "), (object)((UnityEngine.Object)((Component)((player)((Component)checkpoints.playerTransform).GetComponent(typeof(player))).checkPointArray[player.currentCheckpoint]).gameObject).name)));
+        checkpoints.playerTransform.GetComponent<player>().checkPointArray[player.currentCheckpoint].gameObject.SetActive(true);
+        print("TimeRemaining: " + Timer_Script.timeLimit + "  ObjectName: " + checkpoints.playerTransform.GetComponent<player>().checkPointArray[player.currentCheckpoint].gameObject.name);
         // Tells the camera object a package was delivered; this runs after currentCheckpoint has
         // moved on.
         GameObject.Find("Main Camera").SendMessage("DeliverPackageOnDestination");

@@ -22,44 +22,27 @@ public class player : MonoBehaviour
         this.SortObjects();
         // Waits one second and one more frame before hiding the checkpoints, so every checkpoint
         // still runs its own Start (which caches the player) first.
-        yield return (WaitForSeconds)new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1);
         yield return null;
-        int Counter;
-        Counter = 0;
-        Transform[] temp_Transform;
-        temp_Transform = this.checkPointArray;
-        int ControlVariable;
-        ControlVariable = (temp_Transform as Array).Length;
-        for (; Counter < ControlVariable; Counter++)
+        foreach (Transform checkPoint in this.checkPointArray)
         {
-            ((Component)temp_Transform[Counter]).gameObject.SetActive(false);
+            checkPoint.gameObject.SetActive(false);
         }
-        ((Component)this.checkPointArray[0]).gameObject.SetActive(true);
+        this.checkPointArray[0].gameObject.SetActive(true);
     }
 
     public virtual void SortObjects()
     {
-        GameObject[] tmp_GameObjectArray;
-        tmp_GameObjectArray = GameObject.FindGameObjectsWithTag("checkpoint");
+        GameObject[] checkPointObjects = GameObject.FindGameObjectsWithTag("checkpoint");
         // Route order comes from SortingGO_Script.SortArray, not from the order Find returns them
         // in; the checkpoint index depends on it.
-        tmp_GameObjectArray = SortingGO_Script.SortArray(tmp_GameObjectArray);
-        int Counter;
-        Counter = 0;
-        Transform[] temp_Transform_2;
-        temp_Transform_2 = new Transform[(tmp_GameObjectArray as Array).Length];
-        GameObject[] temp_GameObjectArray;
-        temp_GameObjectArray = tmp_GameObjectArray;
-        int ControlVariable_2;
-        ControlVariable_2 = (temp_GameObjectArray as Array).Length;
-        for (int ControlVar = 0; ControlVar < ControlVariable_2; ControlVar++)
+        checkPointObjects = SortingGO_Script.SortArray(checkPointObjects);
+        Transform[] sortedCheckPoints = new Transform[checkPointObjects.Length];
+        for (int i = 0; i < checkPointObjects.Length; i++)
         {
-            GameObject Temp_GameObject;
-            Temp_GameObject = temp_GameObjectArray[ControlVar];
-            temp_Transform_2[Counter] = Temp_GameObject.transform;
-            Counter++;
+            sortedCheckPoints[i] = checkPointObjects[i].transform;
         }
-        this.checkPointArray = temp_Transform_2;
+        this.checkPointArray = sortedCheckPoints;
     }
 
 }
