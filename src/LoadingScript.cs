@@ -8,19 +8,11 @@ public class LoadingScript : MonoBehaviour
     public virtual IEnumerator Start()
     {
         GameObject.Find("__GameMusic").SendMessage("StopBgMusic");
-        bool ret0;
         // Scene 2 means go to the main menu; any other value loads gameplay. The flag is reset to
         // 0 before loading, since this object goes with the loading scene when the load is done.
-        if (SettingsGame.GetWhichScene() == 2)
-        {
-            ret0 = true;
-        }
-        else
-        {
-            ret0 = false;
-        }
-        GameObject.Find("__GameSettings").SendMessage("SetWhichScene", (object)0);
-        if (ret0)
+        bool loadMainMenu = SettingsGame.GetWhichScene() == 2;
+        GameObject.Find("__GameSettings").SendMessage("SetWhichScene", 0);
+        if (loadMainMenu)
         {
             AsyncOperation asyncM = Application.LoadLevelAsync("MainMenuScene");
             yield return asyncM;
@@ -30,7 +22,7 @@ public class LoadingScript : MonoBehaviour
             AsyncOperation asyncG = Application.LoadLevelAsync("GameplayScene");
             yield return asyncG;
         }
-        Debug.Log((object)"Loading complete");
+        Debug.Log("Loading complete");
     }
 
 }

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -33,7 +32,7 @@ public class MainMenu : MonoBehaviour
         this.soundValue = SettingsGame.GetIsSound();
         // Fits the volume bar to the screen: at 445x334 the scale is about 1. The offsets below
         // are multiplied by that scale so the bar stays in the same relative place.
-        this.volumeBar.transform.localScale = new Vector3(((float)Screen.width / 445.21737670898438f), ((float)Screen.height / 333.91306f), (float)0);
+        this.volumeBar.transform.localScale = new Vector3(Screen.width / 445.21737670898438f, Screen.height / 333.91306f, 0);
         float newX;
         Vector3 position;
         newX = this.volumeBar.transform.localScale.x * -102f;
@@ -59,7 +58,6 @@ public class MainMenu : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        bool soundOn = true;
         // Title drawn as a button with no action so it can use the gameTitle style.
         if (GUI.Button(new Rect((float)(Screen.width / 3.20000004768372), (float)(this.putDown + Screen.height / 24.9200000762939), (float)(Screen.width / 1.5), (float)(Screen.height / 2.5)), string.Empty, this.gameTitle))
         {
@@ -72,18 +70,9 @@ public class MainMenu : MonoBehaviour
             GameObject.Find("__GameSound").SendMessage("BtnClickSoundPlay");
             Application.LoadLevel("SelectLevelScene");
         }
-        bool ret25;
-        if (Application.platform == RuntimePlatform.Android)
-        {
-            ret25 = true;
-        }
-        else
-        {
-            ret25 = false;
-        }
         // The quit button only shows on Android. The else branch draws the sound toggle whenever
         // quit is not clicked, including on every other platform.
-        if (ret25 && GUI.Button(new Rect((float)(Screen.width - (Screen.width / 18.8999996185303f)), (float)(Screen.height - Screen.width / 19.2f), (float)(Screen.width / 18.8999996185303f), (float)(Screen.width / 18.8999996185303f)), string.Empty, this.btnQuit))
+        if (Application.platform == RuntimePlatform.Android && GUI.Button(new Rect((float)(Screen.width - (Screen.width / 18.8999996185303f)), (float)(Screen.height - Screen.width / 19.2f), (float)(Screen.width / 18.8999996185303f), (float)(Screen.width / 18.8999996185303f)), string.Empty, this.btnQuit))
         {
             GameObject.Find("__GameSound").SendMessage("BtnClickSoundPlay");
             Application.Quit();
@@ -95,11 +84,11 @@ public class MainMenu : MonoBehaviour
             // stopped once per click, not every frame.
             if (newSoundValue != this.soundValue)
             {
-                print((object)(RuntimeServices.op_Addition("Sound: ", (object)!this.soundValue)));
-                if (newSoundValue == soundOn)
+                print("Sound: " + !this.soundValue);
+                if (newSoundValue)
                 {
-                    GameObject.Find("__GameSettings").SendMessage("SetIsSound", (object)1);
-                    print((object)(RuntimeServices.op_Addition("MM_Sound Enabled: ", (object)SettingsGame.GetIsSound())));
+                    GameObject.Find("__GameSettings").SendMessage("SetIsSound", 1);
+                    print("MM_Sound Enabled: " + SettingsGame.GetIsSound());
                     GameObject.Find("__GameMusic").SendMessage("PlayBgMusic");
                     // The click sound plays after the sound setting is saved, so turning sound on
                     // plays it and, if that object checks the setting, turning it off stays
@@ -108,8 +97,8 @@ public class MainMenu : MonoBehaviour
                 }
                 else
                 {
-                    GameObject.Find("__GameSettings").SendMessage("SetIsSound", (object)0);
-                    print((object)(RuntimeServices.op_Addition("MM_Sound Disabled: ", (object)SettingsGame.GetIsSound())));
+                    GameObject.Find("__GameSettings").SendMessage("SetIsSound", 0);
+                    print("MM_Sound Disabled: " + SettingsGame.GetIsSound());
                     GameObject.Find("__GameMusic").SendMessage("StopBgMusic");
                     GameObject.Find("__GameSound").SendMessage("BtnClickSoundPlay");
                 }
