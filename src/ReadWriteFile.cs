@@ -86,7 +86,7 @@ public class ReadWriteFile : MonoBehaviour
 			{
 				if (i == lineNum - 1)
 				{
-					text = string.Format("{0}{1}", text, (UnityBuiltins.parseInt(GetTextOfLineNumber(lineNum)) + 1).ToString());
+					text = string.Format("{0}{1}", text, (GetTextOfLineNumber(lineNum) + 1).ToString());
 				}
 				else
 				{
