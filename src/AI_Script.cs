@@ -25,7 +25,7 @@ public class AI_Script : MonoBehaviour
    
    private float _originalRotX;
 	 private float _originalRotZ;
-	 private bool bol1 =false;
+	 private bool onSecondRoute =false;
 	 private bool reset = false;
 	 private int path=0;
 	 private int route=1;
@@ -116,9 +116,9 @@ public class AI_Script : MonoBehaviour
 			Vector3 target;
 			
 			
-			// When bol1 is false the car follows the WayPoint route, and when true the WayPoint1
-			// route. route records which one for ResetCar.
-			if(!bol1)
+			// When onSecondRoute is false the car follows the WayPoint route, and when true the
+			// WayPoint1 route. route records which one for ResetCar.
+			if(!onSecondRoute)
 			{
 				target = activeWayPoint.CalculateTargetPosition(transform.position);
 				route=1;
@@ -173,13 +173,13 @@ public class AI_Script : MonoBehaviour
 				  // swap back. Only reaching the next waypoint clears path.
 				  if(hit.collider.gameObject.name == "Body" && path==0)
 				  {
-					if(bol1)
+					if(onSecondRoute)
 					{
-					  bol1 = false;
+					  onSecondRoute = false;
 					}
 					else
 					{
-					  bol1=true;
+					  onSecondRoute=true;
 					}
 					  path =1;
 				  }
@@ -190,13 +190,13 @@ public class AI_Script : MonoBehaviour
 				{
 				  if(hit.collider.gameObject.name == "Body" && path==0)
 				  {
-					if(bol1)
+					if(onSecondRoute)
 					{
-					  bol1 = false;
+					  onSecondRoute = false;
 					}
 					else
 					{
-					  bol1=true;
+					  onSecondRoute=true;
 					}
 					path =1;
 				  }

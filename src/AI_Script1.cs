@@ -25,7 +25,7 @@ public class AI_Script1 : MonoBehaviour
    
    private float _originalRotX;
 	 private float _originalRotZ;
-	 private bool bol1 =false;
+	 private bool onSecondRoute =false;
 	 private bool reset = false;
 	 private int path=0;
 	 private int route=1;
@@ -113,9 +113,9 @@ public class AI_Script1 : MonoBehaviour
 			timeCount = Time.time  - time - 1;
 			
 			Vector3 target;
-			// Here bol1 false follows the WayPoint1 route and true the WayPoint route, the reverse
-			// of AI_Script. route records which one for ResetCar.
-			if(!bol1)
+			// Here onSecondRoute false follows the WayPoint1 route and true the WayPoint route, the
+			// reverse of AI_Script. route records which one for ResetCar.
+			if(!onSecondRoute)
 			{
 				target = activeWayPoint.CalculateTargetPosition(transform.position);
 				route=1;
@@ -170,13 +170,13 @@ public class AI_Script1 : MonoBehaviour
 				  // swap back. Only reaching the next waypoint clears path.
 				  if(hit.collider.gameObject.name == "Body" && path==0)
 				  {
-					if(bol1)
+					if(onSecondRoute)
 					{
-					  bol1 = false;
+					  onSecondRoute = false;
 					}
 					else
 					{
-					  bol1=true;
+					  onSecondRoute=true;
 					}
 					  path =1;
 				  }
@@ -187,13 +187,13 @@ public class AI_Script1 : MonoBehaviour
 				{
 				  if(hit.collider.gameObject.name == "Body" && path==0)
 				  {
-					if(bol1)
+					if(onSecondRoute)
 					{
-					  bol1 = false;
+					  onSecondRoute = false;
 					}
 					else
 					{
-					  bol1=true;
+					  onSecondRoute=true;
 					}
 					path =1;
 				  }

@@ -30,7 +30,7 @@ public class AI_Script2 : MonoBehaviour
 	private bool collion;
 	private float _originalRotX;
 	private float _originalRotZ;
-	private bool bol1;
+	private bool onSecondRoute;
 	private bool reset;
 	private int path;
 	private int route = 1;
@@ -131,7 +131,7 @@ public class AI_Script2 : MonoBehaviour
 			Vector3 target;
 			
 			//Arcade Racer: heading towards the waypointball
-			if (bol1 == false)
+			if (onSecondRoute == false)
 			{
 				target = activeWayPoint.CalculateTargetPosition(transform.position);
 				route = 1;
@@ -192,15 +192,15 @@ public class AI_Script2 : MonoBehaviour
 		// in the same frame, so only one switch happens for each waypoint.
 		if(Physics.Raycast(new Vector3(frontLeftWheel.transform.position.x, frontLeftWheel.transform.position.y + 0.6f, frontLeftWheel.transform.position.z), fwd, out hit, 40, layerMask)  && (hit.collider.gameObject).name == "Body" && path == 0)
 		{
-			if (bol1 == true) {bol1 = false;}
-			else bol1 = true;
+			if (onSecondRoute == true) {onSecondRoute = false;}
+			else onSecondRoute = true;
 			path = 1;
 				
 		}
 		if(Physics.Raycast(new Vector3(frontRightWheel.transform.position.x, frontRightWheel.transform.position.y + 0.6f, frontRightWheel.transform.position.z), fwd, out hit, 40, layerMask) && (hit.collider.gameObject).name == "Body" && path == 0)
 		{
-			if (bol1 == true) {bol1 = false;}
-			else bol1 = true;
+			if (onSecondRoute == true) {onSecondRoute = false;}
+			else onSecondRoute = true;
 			path = 1;
 		}
 		

@@ -29,7 +29,7 @@ public class AI_Script3 : MonoBehaviour
 	private bool collion;
 	private float _originalRotX;
 	private float _originalRotZ;
-	private bool bol1;
+	private bool onSecondRoute;
 	private bool reset;
 	private int path;
 	private int route = 1;
@@ -126,7 +126,7 @@ public class AI_Script3 : MonoBehaviour
 			Vector3 target;
 			
 			//Arcade Racer: heading towards the waypointball
-			if (bol1 == false)
+			if (onSecondRoute == false)
 			{
 				target = activeWayPoint.CalculateTargetPosition(transform.position);
 				route = 1;
@@ -186,15 +186,15 @@ public class AI_Script3 : MonoBehaviour
 		// toggles the route once for each waypoint passed.
 		if(Physics.Raycast(new Vector3(frontLeftWheel.transform.position.x, frontLeftWheel.transform.position.y + 0.6f, frontLeftWheel.transform.position.z), fwd, out hit, 40, layerMask)  && (hit.collider.gameObject).name == "Body" && path == 0)
 		{
-			if (bol1 == true) {bol1 = false;}
-			else bol1 = true;
+			if (onSecondRoute == true) {onSecondRoute = false;}
+			else onSecondRoute = true;
 			path = 1;
 				
 		}
 		if(Physics.Raycast(new Vector3(frontRightWheel.transform.position.x, frontRightWheel.transform.position.y + 0.6f, frontRightWheel.transform.position.z), fwd, out hit, 40, layerMask) && (hit.collider.gameObject).name == "Body" && path == 0)
 		{
-			if (bol1 == true) {bol1 = false;}
-			else bol1 = true;
+			if (onSecondRoute == true) {onSecondRoute = false;}
+			else onSecondRoute = true;
 			path = 1;
 		}
 		

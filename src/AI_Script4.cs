@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Drives one traffic car along the WayPoint4 chain (route 1) or the WayPoint5 chain (route 2).
-/// bol1 picks the chain and flips when a forward ray meets another car's "Body".
+/// onSecondRoute picks the chain and flips when a forward ray meets another car's "Body".
 /// </summary>
 [System.Serializable]
 public class AI_Script4 : MonoBehaviour {
@@ -37,7 +37,7 @@ public class AI_Script4 : MonoBehaviour {
 	float _originalRotX=0f;
 	float _originalRotZ=0f;
 
-	bool bol1=false;
+	bool onSecondRoute=false;
 	bool reset = false;
 	int path=0;
 	int route=1;
@@ -98,7 +98,7 @@ public class AI_Script4 : MonoBehaviour {
 		{
 			timeCount =	Time.time - time - 1;
 			
-			if(bol1 == false)
+			if(onSecondRoute == false)
 			{
 				Vector3 targetPosition = activeWayPoint.CalculateTargetPosition(transform.position);
 				route = 1;
@@ -168,10 +168,10 @@ public class AI_Script4 : MonoBehaviour {
 			if(path1_hit.collider.gameObject.name == "Body")
 			{
 				if(path == 0){
-					if(bol1 == false){
-						bol1=true;
+					if(onSecondRoute == false){
+						onSecondRoute=true;
 					}else
-						bol1=false;			
+						onSecondRoute=false;			
 					path =1;
 				}
 
@@ -183,10 +183,10 @@ public class AI_Script4 : MonoBehaviour {
 			if(path1_hit.collider.gameObject.name == "Body")
 			{
 				if(path == 0){
-					if(bol1 == false){
-						bol1=true;
+					if(onSecondRoute == false){
+						onSecondRoute=true;
 					}else
-						bol1=false;		
+						onSecondRoute=false;		
 					path =1;
 				}
 			}

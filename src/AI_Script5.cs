@@ -39,7 +39,7 @@ public class AI_Script5 : MonoBehaviour {
 	float _originalRotX=0f;
 	float _originalRotZ=0f;
 	
-	private bool bol1=false;
+	private bool onSecondRoute=false;
 	private bool reset = false;
 	private int path=0;
 	private int route=1;
@@ -98,7 +98,7 @@ public class AI_Script5 : MonoBehaviour {
 		{
 			timeCount =	Time.time - time - 1;
 			
-			if(bol1 == false)
+			if(onSecondRoute == false)
 			{
 				Vector3 targetPosition = activeWayPoint.CalculateTargetPosition(transform.position);
 				route = 1;
@@ -165,10 +165,10 @@ public class AI_Script5 : MonoBehaviour {
 			// frames, switch route once; reaching a waypoint sets path back to 0.
 			if(path1_hit.collider.gameObject.name == "Body" && path==0)
 			{
-				if(bol1 == false){
-					bol1=true;
+				if(onSecondRoute == false){
+					onSecondRoute=true;
 				}else
-					bol1=false;			
+					onSecondRoute=false;			
 				path =1;
 			}
 		}
@@ -177,10 +177,10 @@ public class AI_Script5 : MonoBehaviour {
 		{	
 			if(path1_hit.collider.gameObject.name == "Body" && path==0)
 			{
-				if(bol1 == false){
-					bol1=true;
+				if(onSecondRoute == false){
+					onSecondRoute=true;
 				}else
-					bol1=false;		
+					onSecondRoute=false;		
 				path =1;
 			}
 		}
