@@ -5,7 +5,7 @@ using UnityScript.Lang;
 [Serializable]
 public class ReadWriteFile : MonoBehaviour
 {
-	private SettingsGame eObject;
+	private SettingsGame settingsGame;
 	
 	public virtual void Awake()
 	{
@@ -31,7 +31,7 @@ public class ReadWriteFile : MonoBehaviour
 	public virtual void InitializeValues()
 	{
 		print("----------------------====== INITIALIZING RWF ======-------------");
-		eObject = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
+		settingsGame = (SettingsGame)UnityEngine.Object.FindObjectOfType(typeof(SettingsGame));
 	}
 	
 	public static int GetTextOfLineNumber(int lineNum)
