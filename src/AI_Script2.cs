@@ -70,8 +70,8 @@ public class AI_Script2 : MonoBehaviour
 		// twice the inertia, so a mass of 1000 gives (1000, 1000, 2000) and roll is resisted most.
 		GetComponent<Rigidbody>().inertiaTensor = new Vector3(1, 1, 2) * GetComponent<Rigidbody>().mass;
 		// These are quaternion components, not angles in degrees.
-		_originalRotX = transform.transform.rotation.x;
-		_originalRotZ = transform.transform.rotation.z;
+		_originalRotX = transform.rotation.x;
+		_originalRotZ = transform.rotation.z;
 	}
 	
 	//Arcade Racer: This will be how we access our waypoints from our Waypoint script in each waypoint prefab 

@@ -68,8 +68,8 @@ public class AI_Script3 : MonoBehaviour
 		// The forward (z) axis gets double inertia to resist roll. A mass of 1000 gives (1000,
 		// 1000, 2000).
 		GetComponent<Rigidbody>().inertiaTensor = new Vector3(1, 1, 2) * GetComponent<Rigidbody>().mass;
-		_originalRotX = transform.transform.rotation.x;
-		_originalRotZ = transform.transform.rotation.z;
+		_originalRotX = transform.rotation.x;
+		_originalRotZ = transform.rotation.z;
 	}
 	
 	//Arcade Racer: This will be how we access our waypoints from our Waypoint script in each waypoint prefab 

@@ -17,7 +17,7 @@ public class SortingGO_Script : MonoBehaviour {
 		{
 			for ( int j = i+1; j < arrSorted.Length; j++ )
 			{
-				if(UnityScript.Lang.UnityBuiltins.parseInt(arrSorted[i].gameObject.name.ToString())>UnityScript.Lang.UnityBuiltins.parseInt(arrSorted[j].gameObject.name.ToString()))
+				if(UnityScript.Lang.UnityBuiltins.parseInt(arrSorted[i].name)>UnityScript.Lang.UnityBuiltins.parseInt(arrSorted[j].name))
 				{
 					GameObject tmp = arrSorted[i];
 					arrSorted[i] = arrSorted[j];
